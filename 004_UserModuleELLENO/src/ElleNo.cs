@@ -121,7 +121,7 @@ public override object FunctionMain (  object __obj__ )
         for ( Y  = (ushort) (1) ; Y  >= __FN_FORSTEP_VAL__1  ? ( Y  <= __FN_FOREND_VAL__1 ) : ( Y  >= __FN_FOREND_VAL__1 ) ; Y  += (ushort)(__FN_FORSTEP_VAL__1) ) 
             { 
             __context__.SourceCodeLine = 133;
-            PARSER . AddPattern ( (int)( Y ) , REGEXPATTERN [ Y ] .ToString ( )) ; 
+            PARSER . AddPattern ( (ushort)( Y ) , REGEXPATTERN [ Y ] .ToString ( )) ; 
             __context__.SourceCodeLine = 131;
             } 
         
