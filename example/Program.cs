@@ -10,7 +10,7 @@ namespace Example
 {
     public static class Program
     {
-        private static SplusObject Create(string module)
+        public static SplusObject Create(string module)
         {
             const string name = "example", id = "1";
             var encoding = CrestronStringEncoding.ASCII;
@@ -25,6 +25,18 @@ namespace Example
             }
         }
 
+        // Runs a module as the processor does; the parameters are set in join order.
+        public static SplusObject Start(SplusObject module, params string[] parameters)
+        {
+            module.LogosSplusInitialize();
+            var joins = module.m_ParameterList.OrderBy(p => p.Key).Select(p => p.Value);
+            foreach (var pair in joins.Zip(parameters))
+                pair.First.Value = pair.Second;
+            module.LogosSimplSharpInitialize();
+            module.FunctionMain(null);
+            return module;
+        }
+
         public static int Main(string[] args)
         {
             var module = args.Length > 0 ? Create(args[0]) : null;
@@ -33,13 +45,7 @@ namespace Example
                 Console.Error.WriteLine("usage: dotnet run --project example -- 001|002|003|004|006 [PARAMETER...]");
                 return 1;
             }
-
-            module.LogosSplusInitialize();
-            var parameters = module.m_ParameterList.OrderBy(p => p.Key).Select(p => p.Value);
-            foreach (var pair in parameters.Zip(args.Skip(1)))
-                pair.First.Value = pair.Second;
-            module.LogosSimplSharpInitialize();
-            module.FunctionMain(null);
+            Start(module, args.Skip(1).ToArray());
 
             string line;
             while ((line = Console.ReadLine()) != null)
