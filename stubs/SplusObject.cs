@@ -10,9 +10,7 @@ namespace Crestron.Logos.SplusObjects
 
     public abstract class SplusObject
     {
-        public string InstanceName { get; private set; }
-        public string ReferenceID { get; private set; }
-        public CrestronStringEncoding Encoding { get; private set; }
+        private readonly string instanceName;
         public SplusStructureBase NVRAM { get; set; }
 
         // Keyed by join number; public, since the host wires signals through them.
@@ -24,9 +22,7 @@ namespace Crestron.Logos.SplusObjects
 
         protected SplusObject(string InstanceName, string ReferenceID, CrestronStringEncoding nEncodingType)
         {
-            this.InstanceName = InstanceName;
-            this.ReferenceID = ReferenceID;
-            Encoding = nEncodingType;
+            instanceName = InstanceName;
         }
 
         public abstract object FunctionMain(object __obj__);
@@ -43,7 +39,7 @@ namespace Crestron.Logos.SplusObjects
         // The processor's error log is standard error here.
         protected void ObjectCatchHandler(Exception e)
         {
-            Console.Error.WriteLine(InstanceName + ": " + e.Message);
+            Console.Error.WriteLine(instanceName + ": " + e.Message);
         }
 
         protected void ObjectFinallyHandler() { }
