@@ -78,8 +78,11 @@ namespace Tests
         public void SolneFenSendsEachPatternsFirstCaptureAsNumber()
         {
             var module = Program.Start(Program.Create("003"), @"VOL (\d+)", @"SRC (\w+)", @"BASS (\d+)");
-            Parse(module, "VOL 35dB SRC HDMI");
-            Assert.Equal(new[] { 35, 0, 0, 0, 0, 0, 0, 0, 0, 0 }, Analog(module));
+            Parse(module, "VOL 35dB SRC HDMI BASS 7");
+            Assert.Equal(new[] { 35, 0, 7, 0, 0, 0, 0, 0, 0, 0 }, Analog(module));
+
+            Parse(module, "VOL 40dB");
+            Assert.Equal(new[] { 40, 0, 0, 0, 0, 0, 0, 0, 0, 0 }, Analog(module));
         }
 
         [Fact]
