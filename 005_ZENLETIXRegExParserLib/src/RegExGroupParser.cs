@@ -34,8 +34,8 @@ namespace ZENLETIX.RegExParser.Lib
                 {
                     foreach (var item in RegExPatterns)
                     {
-                        // A pattern that throws aborts the loop, so later patterns get no entry
-                        // and the event still fires with partial results.
+                        // A pattern that throws aborts the parse: the exception reaches the caller,
+                        // the input is kept and no results are raised.
                         var match = Regex.Match(input, item.Value);
                         // Groups always includes group 0, so Count > 0 holds on any match; a
                         // pattern without a capture group yields an empty string from Groups[1].
@@ -45,7 +45,7 @@ namespace ZENLETIX.RegExParser.Lib
                             RegExResults.Add(item.Key, string.Empty);
                     }
                 }
-                catch { }
+                catch { throw; }
 
                 // The buffer is cleared only when parsing ran; with no patterns, input keeps
                 // accumulating.

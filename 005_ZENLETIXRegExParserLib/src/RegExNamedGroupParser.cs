@@ -46,10 +46,10 @@ namespace ZENLETIX.RegExParser.Lib
                             else
                                 RegExResults.Add(item.Key, string.Empty);
                 }
-                catch { }
+                catch { throw; }
 
-                // The buffer is replaced even when the pattern throws, so the text is consumed
-                // either way.
+                // An invalid pattern throws to the caller above, so the text is kept and only a
+                // parse that ran consumes it.
                 InputBuffer = new StringBuilder();
                 if (OnRegExGroupResults != null)
                     OnRegExGroupResults(this, new RegExGroupResultEventArgs(RegExResults));

@@ -34,8 +34,8 @@ namespace ZENLETIX.RegExParser.Lib
                 var input = InputBuffer.ToString();
                 try
                 {
-                    // If Pattern is invalid, Split throws, the results stay empty and Count keeps
-                    // its previous value.
+                    // If Pattern is invalid, Split throws to the caller, the input is kept and no
+                    // results are raised.
                     var items = Regex.Split(input, Pattern);
                     if (items != null && items.Length > 0)
                         for (int i = 0; i < items.Length; i++)
@@ -43,7 +43,7 @@ namespace ZENLETIX.RegExParser.Lib
                     // Count is the number of pieces, not the payload length, which is one larger.
                     Count = (ushort)items.Length;
                 }
-                catch { }
+                catch { throw; }
 
                 InputBuffer = new StringBuilder();
                 if (OnRegExGroupResults != null)
