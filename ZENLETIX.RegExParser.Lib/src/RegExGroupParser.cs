@@ -30,22 +30,18 @@ namespace ZENLETIX.RegExParser.Lib
                 RegExResults.Clear();
 
                 var input = InputBuffer.ToString();
-                try
+                foreach (var item in RegExPatterns)
                 {
-                    foreach (var item in RegExPatterns)
-                    {
-                        // A pattern that throws aborts the parse: the exception reaches the caller,
-                        // the input is kept and no results are raised.
-                        var match = Regex.Match(input, item.Value);
-                        // Groups always includes group 0, so Count > 0 holds on any match; a
-                        // pattern without a capture group yields an empty string from Groups[1].
-                        if (match.Success && match.Groups.Count > 0)
-                            RegExResults.Add(item.Key, match.Groups[1].Value);
-                        else
-                            RegExResults.Add(item.Key, string.Empty);
-                    }
+                    // A pattern that throws aborts the parse: the exception reaches the caller,
+                    // the input is kept and no results are raised.
+                    var match = Regex.Match(input, item.Value);
+                    // Groups always includes group 0, so Count > 0 holds on any match; a
+                    // pattern without a capture group yields an empty string from Groups[1].
+                    if (match.Success && match.Groups.Count > 0)
+                        RegExResults.Add(item.Key, match.Groups[1].Value);
+                    else
+                        RegExResults.Add(item.Key, string.Empty);
                 }
-                catch { throw; }
 
                 // The buffer is cleared only when parsing ran; with no patterns, input keeps
                 // accumulating.

@@ -34,19 +34,15 @@ namespace ZENLETIX.RegExParser.Lib
                 RegExResults.Clear();
 
                 var input = InputBuffer.ToString();
-                try
-                {
-                    var match = Regex.Match(input, Pattern);
-                    // On a failed match no entries are added, so listeners receive an empty
-                    // payload rather than one empty string per name.
-                    if (match.Success)
-                        foreach (var item in RegExGroupNames)
-                            if (match.Groups[item.Value].Value.Length > 0 && item.Value.Length > 0)
-                                RegExResults.Add(item.Key, match.Groups[item.Value].Value);
-                            else
-                                RegExResults.Add(item.Key, string.Empty);
-                }
-                catch { throw; }
+                var match = Regex.Match(input, Pattern);
+                // On a failed match no entries are added, so listeners receive an empty
+                // payload rather than one empty string per name.
+                if (match.Success)
+                    foreach (var item in RegExGroupNames)
+                        if (match.Groups[item.Value].Value.Length > 0 && item.Value.Length > 0)
+                            RegExResults.Add(item.Key, match.Groups[item.Value].Value);
+                        else
+                            RegExResults.Add(item.Key, string.Empty);
 
                 // An invalid pattern throws to the caller above, so the text is kept and only a
                 // parse that ran consumes it.
@@ -58,10 +54,10 @@ namespace ZENLETIX.RegExParser.Lib
         /// <summary>
         /// Duplicate indexes are ignored, so the first name added for an index wins.
         /// </summary>
-        public void AddGroupNames(ushort index, string pattern)
+        public void AddGroupNames(ushort index, string groupName)
         {
             if (!RegExGroupNames.ContainsKey(index))
-                RegExGroupNames.Add(index, pattern);
+                RegExGroupNames.Add(index, groupName);
         }
     }
 }

@@ -32,18 +32,14 @@ namespace ZENLETIX.RegExParser.Lib
                 RegExResults.Clear();
 
                 var input = InputBuffer.ToString();
-                try
-                {
-                    // If Pattern is invalid, Split throws to the caller, the input is kept and no
-                    // results are raised.
-                    var items = Regex.Split(input, Pattern);
-                    if (items != null && items.Length > 0)
-                        for (int i = 0; i < items.Length; i++)
-                            RegExResults.Add((ushort)(i+1), items[i]);
-                    // Count is the number of pieces, not the payload length, which is one larger.
-                    Count = (ushort)items.Length;
-                }
-                catch { throw; }
+                // If Pattern is invalid, Split throws to the caller, the input is kept and no
+                // results are raised.
+                var items = Regex.Split(input, Pattern);
+                if (items != null && items.Length > 0)
+                    for (int i = 0; i < items.Length; i++)
+                        RegExResults.Add((ushort)(i+1), items[i]);
+                // Count is the number of pieces, not the payload length, which is one larger.
+                Count = (ushort)items.Length;
 
                 InputBuffer = new StringBuilder();
                 if (OnRegExGroupResults != null)
