@@ -179,23 +179,23 @@ public override void LogosSplusInitialize()
     
     _SplusNVRAM = new SplusNVRAM( this );
     
-    PARSE = new Crestron.Logos.SplusObjects.DigitalInput( 0U, this );
-    m_DigitalInputList.Add( 0u, PARSE );
+    PARSE = new Crestron.Logos.SplusObjects.DigitalInput( PARSE__DigitalInput__, this );
+    m_DigitalInputList.Add( PARSE__DigitalInput__, PARSE );
     
-    OUTPUT_COUNT = new Crestron.Logos.SplusObjects.AnalogOutput( 0U, this );
-    m_AnalogOutputList.Add( 0U, OUTPUT_COUNT );
+    OUTPUT_COUNT = new Crestron.Logos.SplusObjects.AnalogOutput( OUTPUT_COUNT__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUTPUT_COUNT__AnalogSerialOutput__, OUTPUT_COUNT );
     
     // Each serial change on this input carries at most 255 characters.
-    INPUT = new Crestron.Logos.SplusObjects.StringInput( 0U, 255, this );
-    m_StringInputList.Add( 0U, INPUT );
+    INPUT = new Crestron.Logos.SplusObjects.StringInput( INPUT__AnalogSerialInput__, 255, this );
+    m_StringInputList.Add( INPUT__AnalogSerialInput__, INPUT );
     
     // The array holds 10 string outputs, addressed as 1 to 10.
     OUTPUT = new InOutArray<StringOutput>( 10, this );
     for( uint i = 0; i < 10; i++ )
     {
         // Slot i+1 is bound to output signal 1+i, so the first output is index 1.
-        OUTPUT[i+1] = new Crestron.Logos.SplusObjects.StringOutput( 1 + i, this );
-        m_StringOutputList.Add( 1 + i, OUTPUT[i+1] );
+        OUTPUT[i+1] = new Crestron.Logos.SplusObjects.StringOutput( OUTPUT__AnalogSerialOutput__ + i, this );
+        m_StringOutputList.Add( OUTPUT__AnalogSerialOutput__ + i, OUTPUT[i+1] );
     }
     
     REGEXPATTERN = new Crestron.Logos.SplusObjects.StringParameter( REGEXPATTERN__Parameter__, this );
