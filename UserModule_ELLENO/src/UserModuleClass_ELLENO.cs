@@ -144,17 +144,17 @@ public override void LogosSplusInitialize()
     INPUT = new Crestron.Logos.SplusObjects.StringInput( INPUT__AnalogSerialInput__, 255, this );
     m_StringInputList.Add( INPUT__AnalogSerialInput__, INPUT );
     
-    OUTPUT = new InOutArray<Crestron.Logos.SplusObjects.StringOutput>( REGEXPATTERN__Parameter__, this );
+    OUTPUT = new InOutArray<Crestron.Logos.SplusObjects.StringOutput>( 10, this );
     // The arrays are indexed from 1, so signal id i maps to element i+1. For example, output id 0
     // is OUTPUT[1] and output id 9 is OUTPUT[10].
-    for( uint i = 0; i < REGEXPATTERN__Parameter__; i++ )
+    for( uint i = 0; i < 10; i++ )
     {
         OUTPUT[i+1] = new Crestron.Logos.SplusObjects.StringOutput( OUTPUT__AnalogSerialOutput__ + i, this );
         m_StringOutputList.Add( OUTPUT__AnalogSerialOutput__ + i, OUTPUT[i+1] );
     }
     
-    REGEXPATTERN = new InOutArray<Crestron.Logos.SplusObjects.StringParameter>( REGEXPATTERN__Parameter__, this );
-    for( uint i = 0; i < REGEXPATTERN__Parameter__; i++ )
+    REGEXPATTERN = new InOutArray<Crestron.Logos.SplusObjects.StringParameter>( 10, this );
+    for( uint i = 0; i < 10; i++ )
     {
         // Parameter ids start at 10, so REGEXPATTERN[1] through REGEXPATTERN[10] take ids 10 to
         // 19.

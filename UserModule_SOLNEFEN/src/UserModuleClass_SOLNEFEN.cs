@@ -171,12 +171,11 @@ namespace UserModule_SOLNEFEN
         INPUT = new Crestron.Logos.SplusObjects.StringInput( INPUT__AnalogSerialInput__, 255, this );
         m_StringInputList.Add( INPUT__AnalogSerialInput__, INPUT );
         
-        REGEXPATTERN = new Crestron.Logos.SplusObjects.InOutArray<Crestron.Logos.SplusObjects.StringParameter>( REGEXPATTERN__Parameter__, this );
-        for( uint i = 0; i < REGEXPATTERN__Parameter__; i++ )
+        REGEXPATTERN = new Crestron.Logos.SplusObjects.InOutArray<Crestron.Logos.SplusObjects.StringParameter>( 10, this );
+        for( uint i = 0; i < 10; i++ )
         {
             // The parameter signal indices start at 10, which places them after any other signals.
-            // The second argument, REGEXPATTERN__Parameter__, is passed here as the parameter's
-            // length as well.
+            // The second argument, REGEXPATTERN__Parameter__, is the first index of the array.
             REGEXPATTERN[i+1] = new Crestron.Logos.SplusObjects.StringParameter( REGEXPATTERN__Parameter__ + i, REGEXPATTERN__Parameter__, this );
             m_ParameterList.Add( REGEXPATTERN__Parameter__ + i, REGEXPATTERN[i+1] );
         }
