@@ -242,7 +242,7 @@ public class __CMutex__ : CMutex
     public __CMutex__() : base() {}
     
     /// <summary>
-    /// Releases the mutex
+    /// Closes the mutex
     /// </summary>
     public void Close()
     {
