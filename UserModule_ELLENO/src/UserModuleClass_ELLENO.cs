@@ -28,18 +28,12 @@ namespace UserModule_ELLENO
         /// </summary>
         public void ONREGEXGROUPRESULTS(Object __sender__, ZENLETIX.RegExParser.Lib.EventArguments.RegExGroupResultEventArgs ARGS)
             { 
-            ZENLETIX.RegExParser.Lib.RegExGroupParser Parser = (ZENLETIX.RegExParser.Lib.RegExGroupParser)__sender__;
-            
-            ushort Y = 0;
             try
             { 
                 SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
                 __context__.SourceCodeLine = 98;
-                ushort __FN_FOREND_VAL__1 = (ushort) (10);
-                ushort __FN_FORSTEP_VAL__1 = (ushort)1;
-                // The step is 1, so the condition reduces to Y <= 10 and Y runs 1 through 10. That
-                // matches the 1-based indexing used when OUTPUT was filled.
-                for ( Y  = (ushort) (1) ; Y  >= __FN_FORSTEP_VAL__1  ? ( Y  <= __FN_FOREND_VAL__1 ) : ( Y  >= __FN_FOREND_VAL__1 ) ; Y  += (ushort)(__FN_FORSTEP_VAL__1) ) 
+                // Y runs 1 through 10, matching the 1-based indexing used when OUTPUT was filled.
+                for ( ushort Y = 1; Y <= 10; Y++ ) 
                     { 
                     __context__.SourceCodeLine = 100;
                     OUTPUT [ Y]  .UpdateValue ( ARGS . Payload [ Y ]  ) ; 
@@ -93,7 +87,6 @@ object PARSE_OnPush_1 ( Object __EventInfo__ )
 
 public override object FunctionMain (  object __obj__ ) 
     { 
-    ushort Y = 0;
     try
     {
         SplusExecutionContext __context__ = SplusFunctionMainStartCode();
@@ -114,14 +107,12 @@ public override object FunctionMain (  object __obj__ )
         }
         
         __context__.SourceCodeLine = 131;
-        ushort __FN_FOREND_VAL__1 = (ushort) (10);
-        ushort __FN_FORSTEP_VAL__1 = (ushort)1;
         // Patterns are registered with ids 1 to 10, the same indexes used for REGEXPATTERN and
         // OUTPUT.
-        for ( Y  = (ushort) (1) ; Y  >= __FN_FORSTEP_VAL__1  ? ( Y  <= __FN_FOREND_VAL__1 ) : ( Y  >= __FN_FOREND_VAL__1 ) ; Y  += (ushort)(__FN_FORSTEP_VAL__1) ) 
+        for ( ushort Y = 1; Y <= 10; Y++ ) 
             { 
             __context__.SourceCodeLine = 133;
-            PARSER . AddPattern ( (ushort)( Y ) , REGEXPATTERN [ Y ] .ToString ( )) ; 
+            PARSER . AddPattern ( Y , REGEXPATTERN [ Y ] .ToString ( )) ; 
             __context__.SourceCodeLine = 131;
             } 
         

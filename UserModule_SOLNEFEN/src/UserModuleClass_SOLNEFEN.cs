@@ -25,18 +25,12 @@ namespace UserModule_SOLNEFEN
         /// </summary>
         public void ONREGEXGROUPRESULTS ( object __sender__ , ZENLETIX.RegExParser.Lib.EventArguments.RegExGroupResultEventArgs ARGS )
         {
-            ZENLETIX.RegExParser.Lib.RegExGroupParser __paramExtractorObj__ = (ZENLETIX.RegExParser.Lib.RegExGroupParser)__sender__;
-            ushort I = 0;
-            
             try
             {
                 SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
                 
                 __context__.SourceCodeLine = 93;
-                ushort __FN_FORSTART_VAL__1 = (ushort) ( 1 ) ;
-                ushort __FN_FOREND_VAL__1 = (ushort) ( 10 ) ;
-                int __FN_FORSTEP_VAL__1 = (int)1;  
-                for ( I  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (I  >= __FN_FORSTART_VAL__1) && (I  <= __FN_FOREND_VAL__1) ) : ( (I  <= __FN_FORSTART_VAL__1) && (I  >= __FN_FOREND_VAL__1) ) ; I  += (ushort)__FN_FORSTEP_VAL__1) 
+                for ( ushort I = 1; I <= 10; I++ ) 
                     { 
                     __context__.SourceCodeLine = 95;
                     try 
@@ -48,13 +42,12 @@ namespace UserModule_SOLNEFEN
                     
                     catch (System.Exception __splus_exception__)
                     {
-                        Crestron.Logos.SplusObjects.SimplPlusException __splus_exceptionBuilder__ = new Crestron.Logos.SplusObjects.SimplPlusException( __splus_exception__, this );
+                        new Crestron.Logos.SplusObjects.SimplPlusException( __splus_exception__, this );
                         
                         __context__.SourceCodeLine = 101;
-                        OUTPUT [ I ] . Value = (ushort) ( 0 ) ; 
+                        OUTPUT [ I ] . Value = 0 ; 
                         }
                     
-                    ; 
                     __context__.SourceCodeLine = 93;
                     } 
                 
@@ -106,9 +99,6 @@ namespace UserModule_SOLNEFEN
     
     public override object FunctionMain (  object __obj__ ) 
         { 
-            ushort I = 0;
-            
-            
             try
             {
                 SplusExecutionContext __context__ = SplusFunctionMainStartCode();
@@ -128,15 +118,12 @@ namespace UserModule_SOLNEFEN
                 }
                 finally {
                 g_criticalSection.Leave();
-                };
+                }
                 __context__.SourceCodeLine = 133;
-                ushort __FN_FORSTART_VAL__1 = (ushort) ( 1 ) ;
-                ushort __FN_FOREND_VAL__1 = (ushort) ( 10 ) ;
-                int __FN_FORSTEP_VAL__1 = (int)1;  
-                for ( I  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (I  >= __FN_FORSTART_VAL__1) && (I  <= __FN_FOREND_VAL__1) ) : ( (I  <= __FN_FORSTART_VAL__1) && (I  >= __FN_FOREND_VAL__1) ) ; I  += (ushort)__FN_FORSTEP_VAL__1) 
+                for ( ushort I = 1; I <= 10; I++ ) 
                     { 
                     __context__.SourceCodeLine = 135;
-                    PARSER . AddPattern ( (ushort)( I ) , REGEXPATTERN [ I ] .ToString() ) ; 
+                    PARSER . AddPattern ( I , REGEXPATTERN [ I ] .ToString() ) ; 
                     __context__.SourceCodeLine = 133;
                     } 
                 
@@ -200,7 +187,7 @@ namespace UserModule_SOLNEFEN
     
     public UserModuleClass_SOLNEFEN ( string InstanceName, string ReferenceID, Crestron.Logos.SplusObjects.CrestronStringEncoding nEncodingType ) : base( InstanceName, ReferenceID, nEncodingType ) {}
      public int IsNull ( object obj )
-         { return (((obj == null))) ? ( 1 ) : ( 0 ) ; }
+         { return (obj == null) ? 1 : 0; }
     
     
     [Crestron.Logos.SplusObjects.SplusStructAttribute(-1, true, false)]

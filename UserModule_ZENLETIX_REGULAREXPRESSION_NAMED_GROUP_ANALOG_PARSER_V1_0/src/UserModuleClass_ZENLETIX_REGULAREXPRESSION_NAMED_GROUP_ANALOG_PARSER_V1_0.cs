@@ -16,9 +16,6 @@ namespace UserModule_ZENLETIX_REGULAREXPRESSION_NAMED_GROUP_ANALOG_PARSER_V1_0
         // *****************
         public void ONREGEXGROUPRESULTS(object __sender__, ZENLETIX.RegExParser.Lib.EventArguments.RegExGroupResultEventArgs ARGS)
         {
-            // The sender is cast to the parser type; a sender of any other type would throw here,
-            // outside the per-output error handling.
-            ZENLETIX.RegExParser.Lib.RegExNamedGroupParser __parser__ = (ZENLETIX.RegExParser.Lib.RegExNamedGroupParser)__sender__;
             try
             {
                 // This handler is raised from the parser's thread rather than from a signal event,
@@ -27,38 +24,32 @@ namespace UserModule_ZENLETIX_REGULAREXPRESSION_NAMED_GROUP_ANALOG_PARSER_V1_0
                 
                 __context__.SourceCodeLine = 99;
                 
-                    {
-                    ushort __FN_FORSTART_VAL__1 = (ushort) 1;
-                    ushort __FN_FOREND_VAL__1 = (ushort)10;
-                    int __FN_FORSTEP_VAL__1 = (int)1;  
-                    // Walks outputs 1 through 10 inclusive; the step is fixed at +1, so only the
-                    // first branch of the condition is ever used.
-                    for (ushort i = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (i  >= __FN_FORSTART_VAL__1) && (i  <= __FN_FOREND_VAL__1) ) : ( (i  <= __FN_FORSTART_VAL__1) && (i  >= __FN_FOREND_VAL__1) ); i  += (ushort)__FN_FORSTEP_VAL__1)
+                // Walks outputs 1 through 10 inclusive.
+                for (ushort i = 1; i <= 10; i++)
+                    { 
+                    __context__.SourceCodeLine = 101;
+                    try 
                         { 
-                        __context__.SourceCodeLine = 101;
-                        try 
-                            { 
-                            __context__.SourceCodeLine = 103;
-                            // ARGS.Payload is indexed 1..10 to match OUTPUT; Atoi reads the
-                            // leading digits, and the cast to ushort keeps only the low 16 bits,
-                            // so large values wrap instead of clamping.
-                            OUTPUT[ (int)( i ) ] . Value = (ushort) ( Functions.Atoi( (CrestronString) ARGS .Payload[ (int)( i ) ]) ) ; 
-                            } 
-                        
-                        catch (Exception __localExceptionObject__)
-                        {
-                            // Any failure for one output, such as a missing payload entry, is
-                            // logged here and that output is forced to 0, so one bad group never
-                            // stops the other nine from updating.
-                            new SimplPlusException( __localExceptionObject__, this );
-                            __context__.SourceCodeLine = 107;
-                            OUTPUT[ (int)( i ) ] . Value = (ushort) ( 0 ) ;
-                            } 
-                        
-                        __context__.SourceCodeLine = 99;
-                        }
+                        __context__.SourceCodeLine = 103;
+                        // ARGS.Payload is indexed 1..10 to match OUTPUT; Atoi reads the
+                        // leading digits, and the cast to ushort keeps only the low 16 bits,
+                        // so large values wrap instead of clamping.
+                        OUTPUT[ i ] . Value = (ushort) ( Functions.Atoi( (CrestronString) ARGS .Payload[ i ]) ) ; 
+                        } 
                     
+                    catch (Exception __localExceptionObject__)
+                    {
+                        // Any failure for one output, such as a missing payload entry, is
+                        // logged here and that output is forced to 0, so one bad group never
+                        // stops the other nine from updating.
+                        new SimplPlusException( __localExceptionObject__, this );
+                        __context__.SourceCodeLine = 107;
+                        OUTPUT[ i ] . Value = 0 ;
+                        } 
+                    
+                    __context__.SourceCodeLine = 99;
                     }
+                    
                 
                 
             }
@@ -151,20 +142,15 @@ public override object FunctionMain (  object __obj__ )
             PARSER . Pattern  =  REGEXPATTERN.ToString() ; 
             __context__.SourceCodeLine = 141;
             
-                {
-                ushort __FN_FORSTART_VAL__1 = (ushort) 1;
-                ushort __FN_FOREND_VAL__1 = (ushort)10;
-                int __FN_FORSTEP_VAL__1 = (int)1;  
-                for (ushort i = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (i  >= __FN_FORSTART_VAL__1) && (i  <= __FN_FOREND_VAL__1) ) : ( (i  <= __FN_FORSTART_VAL__1) && (i  >= __FN_FOREND_VAL__1) ); i  += (ushort)__FN_FORSTEP_VAL__1)
-                    { 
-                    __context__.SourceCodeLine = 143;
-                    // Group i is tied to output i; an empty name still takes its slot, and the
-                    // output for a group that is missing or not numeric falls back to 0.
-                    PARSER . AddGroupNames ( i ,  REGEXNAMEDGROUP[ (int)( i ) ] .ToString()) ; 
-                    __context__.SourceCodeLine = 141;
-                    }
+            for (ushort i = 1; i <= 10; i++)
+                { 
+                __context__.SourceCodeLine = 143;
+                // Group i is tied to output i; an empty name still takes its slot, and the
+                // output for a group that is missing or not numeric falls back to 0.
+                PARSER . AddGroupNames ( i ,  REGEXNAMEDGROUP[ i ] .ToString()) ; 
+                __context__.SourceCodeLine = 141;
+                }
                 
-                } 
                 
             
         }

@@ -33,15 +33,13 @@ namespace UserModule_ZENLETIX_REGULAREXPRESSION_NAMED_GROUP_SERIAL_PARSER_V1_0
 		/// </summary>
 		public void ONREGEXGROUPRESULTS(object __sender__, RegExGroupResultEventArgs ARGS)
 		{
-			RegExNamedGroupParser SENDER = (RegExNamedGroupParser)__sender__;
 			try
 			{
 				SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
 				__context__.SourceCodeLine = 99;
 				// Outputs and group names are both 1-based, from 1 to 10, so group slot N always
 				// feeds OUTPUT[N]; changing this bound alone would break that pairing.
-				ushort __FN_FOREND_VAL__1 = (ushort)10; 
-				for(ushort I = 1; I  <= __FN_FOREND_VAL__1; I++)
+				for(ushort I = 1; I <= 10; I++)
 				{
 					__context__.SourceCodeLine = 101;
 					try 
@@ -127,8 +125,7 @@ namespace UserModule_ZENLETIX_REGULAREXPRESSION_NAMED_GROUP_SERIAL_PARSER_V1_0
 				__context__.SourceCodeLine = 139;
 				PARSER . Pattern = Functions.ToString ( REGEXPATTERN ) ; 
 				__context__.SourceCodeLine = 141;
-				ushort __FN_FOREND_VAL__1 = (ushort)10; 
-				for(ushort INDEX = 1; INDEX  <= __FN_FOREND_VAL__1; INDEX++)
+				for(ushort INDEX = 1; INDEX <= 10; INDEX++)
 				{
 					__context__.SourceCodeLine = 143;
 					// Group names are registered by index 1 to 10 to match the output slots, even

@@ -88,20 +88,14 @@ namespace UserModule_ZENLETIX_REGULAREXPRESSION_SPLIT_SERIAL_PARSER_V1_0
 		
 		public void ONREGEXGROUPRESULTS(object __sender__, ZENLETIX.RegExParser.Lib.EventArguments.RegExGroupResultEventArgs ARGS)  { try { SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode(); 
 ZENLETIX.RegExParser.Lib.RegExSplitParser Parser  = (ZENLETIX.RegExParser.Lib.RegExSplitParser)__sender__;
-ushort x = 0;
 
 
 
 __context__.SourceCodeLine = 99;
-// The count is cast to ushort for the analog output, so a count above 65535 would wrap.
-OUTPUT_COUNT . Value = (ushort) ( Parser.Count ) ; 
+// The parser keeps the count as a ushort, so a count above 65535 wraps.
+OUTPUT_COUNT . Value = Parser.Count ; 
 __context__.SourceCodeLine = 101;
-ushort __FN_FORSTART_VAL__1 = (ushort) ( 1 ) ;
-ushort __FN_FOREND_VAL__1 = (ushort)REGEXPATTERN__Parameter__;
-int __FN_FORSTEP_VAL__1 = (int)1; 
-// The loop runs x from 1 to 10 because its end is REGEXPATTERN__Parameter__, whose value 10
-// matches the ten outputs. With a positive step, it stops once x passes 10.
-for ( x  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (x  >= __FN_FORSTART_VAL__1) && (x  <= __FN_FOREND_VAL__1) ) : ( (x  <= __FN_FORSTART_VAL__1) && (x  >= __FN_FOREND_VAL__1) ) ; x  += (ushort)__FN_FORSTEP_VAL__1) 
+for ( ushort x = 1; x <= 10; x++ ) 
     { 
     __context__.SourceCodeLine = 103;
     try 
@@ -114,7 +108,7 @@ for ( x  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (x  >= __FN_FORS
     
     catch (System.Exception __splus_exception__)
         { 
-        SimplPlusException __splus_exceptionobj = new SimplPlusException(__splus_exception__, this);
+        new SimplPlusException(__splus_exception__, this);
         __context__.SourceCodeLine = 109;
         // Clearing here stops a slot from keeping a value from an earlier parse when the new
         // result has fewer captures.
